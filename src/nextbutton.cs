@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class nextbutton : MonoBehaviour
+{
+    public GameObject system;
+    public void skipcorrect()
+    {
+        system.SendMessage("skipcorrecteffect");
+    }
+}
