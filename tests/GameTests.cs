@@ -66,6 +66,7 @@ public class GameTests
     {
         var scene = Started();
         scene.Click(Answer(scene, true));
+        scene.Click(Answer(scene, false));
         scene.Run(4.4);
         Assert.Equal("1/5", scene.game.scoretxt.text);
         Assert.Equal("right answer(Clone)", Playing(scene));

@@ -260,6 +260,7 @@ public class GameSystem : MonoBehaviour
 
     void DecCorrect(string value)
     {
+        EventDisabled(uievent);
         if (value == correctvalue)
         { 
             status = Status.CORRECT;
